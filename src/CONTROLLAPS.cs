@@ -104,6 +104,7 @@ public class CONTROLLAPS : MonoBehaviour
 							else if(lev==2){buy.SetActive (false); go.SetActive (true);lev=1;}
 							else if(lev==3){
 								if(PlayerPrefs.GetInt("level2")==0){ buy.SetActive (true); go.SetActive (false);}
+								else{ buy.SetActive (false); go.SetActive (true);}
 								lev=2;}
 						}
 						print ("Touch index " + t.fingerId + " has moved by " + t.deltaPosition);
@@ -128,6 +129,7 @@ public class CONTROLLAPS : MonoBehaviour
 							lev=2;}
 							else if(lev==2){
 								if(PlayerPrefs.GetInt("level3")==0){ buy.SetActive (true); go.SetActive (false);}
+								else{ buy.SetActive (false); go.SetActive (true);}
 								lev=3;}
 							else if(lev==3){buy.SetActive (false); go.SetActive (true);lev=1;}
 						}
@@ -186,6 +188,7 @@ public class CONTROLLAPS : MonoBehaviour
 					else if(lev==2){PlayerPrefs.SetInt ("lap", 2);}
 					else if(lev==3){PlayerPrefs.SetInt ("lap", 3);}
 					loading.SetActive (true);
+					LevelCar.back=2;
 					Application.LoadLevel ("CarSelect");
 
 

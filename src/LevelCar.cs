@@ -178,6 +178,7 @@ public class LevelCar : MonoBehaviour {
 						loadedStettings.selectedCar =  "player2";lock3.SetActive (false);
 						if(PlayerPrefs.GetInt("car2")==0){buy.SetActive (true);go.SetActive (false);
 							lock2.SetActive (true);}
+						else{buy.SetActive (false);go.SetActive (true);}
 						break;}
 					
 					
@@ -238,6 +239,7 @@ public class LevelCar : MonoBehaviour {
 						carcheck=3;loadedStettings.selectedCar =  "player3";lock2.SetActive (false);
 						if(PlayerPrefs.GetInt("car3")==0){buy.SetActive (true);go.SetActive (false);
 							lock3.SetActive (true);}
+						else{buy.SetActive (false);go.SetActive (true);}
 						break;
 						
 					case 3: change=false;
