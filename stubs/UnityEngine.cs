@@ -13,7 +13,7 @@ namespace UnityEngine
 	{
 		public static string[] levels = new string[0];
 		public static Action<string> buildScene;
-		public static float frameTime = 0.02f;
+		internal const float frameTime = 0.02f;
 		public static bool quit;
 		internal static string pending;
 		internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -290,7 +290,7 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { None, Escape }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Moved, Ended }
 
 	public struct Touch
 	{
@@ -416,7 +416,7 @@ namespace UnityEngine
 	{
 	}
 
-	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+	public enum AudioRolloffMode { Logarithmic, Linear }
 
 	/// <summary>Plays nothing: there is no sound device.</summary>
 	public class AudioSource : Behaviour
