@@ -53,9 +53,10 @@ public class JobTests
 		return (T)GameObject.FindObjectOfType(typeof(T));
 	}
 
-	static void Prefs(string level, params string[] entries)
+	/// <summary>Saves a pref, then loads a level that reads it.</summary>
+	static void Prefs(string level, string key, int value)
 	{
-		for (int i = 0; i < entries.Length; i += 2) PlayerPrefs.SetInt(entries[i], int.Parse(entries[i + 1]));
+		PlayerPrefs.SetInt(key, value);
 		Run("load " + level);
 	}
 
@@ -86,12 +87,12 @@ public class JobTests
 	}
 
 	[Theory]
-	[InlineData("right", "level2", "level3")]
-	[InlineData("left", "level3", "level2")]
-	public void ABoughtTrackReachedFromALockedOneShowsGo(string swipe, string bought, string locked)
+	[InlineData("right", 2, 3)]
+	[InlineData("left", 3, 2)]
+	public void ABoughtTrackReachedFromALockedOneShowsGo(string swipe, int bought, int locked)
 	{
-		Prefs("LapSelect", bought, "1");
-		Assert.True(!Shown("lock" + bought[5]) && Shown("lock" + locked[5]));
+		Prefs("LapSelect", "level" + bought, 1);
+		Assert.True(!Shown("lock" + bought) && Shown("lock" + locked));
 		Run("swipe " + swipe, "wait 1");
 		Assert.True(Shown("buy") && !Shown("go"));
 		Run("swipe " + swipe, "wait 1");
@@ -101,7 +102,7 @@ public class JobTests
 	[Fact]
 	public void BuyingATrackTakesItsPriceOnlyWhenTheCoinsSuffice()
 	{
-		Prefs("LapSelect", "TotalCoins", "600");
+		Prefs("LapSelect", "TotalCoins", 600);
 		Run("swipe left", "wait 1", "tap buy");
 		Assert.Equal(400, PlayerPrefs.GetInt("TotalCoins"));
 		Assert.Equal(1, PlayerPrefs.GetInt("level2"));
@@ -177,21 +178,21 @@ public class JobTests
 	}
 
 	[Theory]
-	[InlineData("right", "car3", "car2")]
-	[InlineData("left", "car2", "car3")]
-	public void ABoughtCarReachedFromALockedOneShowsGo(string arrow, string bought, string locked)
+	[InlineData("right", 3, 2)]
+	[InlineData("left", 2, 3)]
+	public void ABoughtCarReachedFromALockedOneShowsGo(string arrow, int bought, int locked)
 	{
-		Prefs("CarSelect", bought, "1");
+		Prefs("CarSelect", "car" + bought, 1);
 		Run("tap " + arrow, "wait 6");
-		Assert.True(Shown("buy") && !Shown("go") && Shown("lock" + locked[3]));
+		Assert.True(Shown("buy") && !Shown("go") && Shown("lock" + locked));
 		Run("tap " + arrow, "wait 6");
-		Assert.True(Shown("go") && !Shown("buy") && !Shown("lock" + bought[3]));
+		Assert.True(Shown("go") && !Shown("buy") && !Shown("lock" + bought));
 	}
 
 	[Fact]
 	public void BuyingACarTakes200OnlyWhenTheCoinsSuffice()
 	{
-		Prefs("CarSelect", "TotalCoins", "300");
+		Prefs("CarSelect", "TotalCoins", 300);
 		Run("tap right", "wait 6", "tap buy");
 		Assert.Equal(100, PlayerPrefs.GetInt("TotalCoins"));
 		Assert.Equal(1, PlayerPrefs.GetInt("car2"));
@@ -207,7 +208,7 @@ public class JobTests
 	[InlineData(2, "nightfinal")]
 	public void GoRequestsAnAdAndLoadsTheRaceOfTheLap(int lap, string level)
 	{
-		Prefs("CarSelect", "lap", lap.ToString());
+		Prefs("CarSelect", "lap", lap);
 		Assert.Contains("ad YOUR_AD_SECTION_ID", Output("tap go"));
 		Assert.Equal(level, Application.loadedLevelName);
 	}
@@ -267,7 +268,7 @@ public class JobTests
 	[Fact]
 	public void TheResultOfANormalRaceGivesItsReward()
 	{
-		Prefs("LapSelect", "TotalCoins", "100");
+		Prefs("LapSelect", "TotalCoins", 100);
 		Run("tap go", "tap go", "trigger s1", "trigger s2", "finish");
 		Assert.Null(GameObject.FindWithTag("load").GetComponent<EndRaceForceStop>());
 		Assert.Equal((" 1", " 2", " 2000"), (Text("RankText"), Text("LapText"), Text("RewardText")));
@@ -294,7 +295,7 @@ public class JobTests
 		CheckPosition.position = position;
 		EndingScene.counter = counter;
 		timer.time = time;
-		Prefs("ending", "lap", lap.ToString());
+		Prefs("ending", "lap", lap);
 		Assert.Equal((rank, " " + reward, reward), (Text("RankText"), Text("RewardText"), PlayerPrefs.GetInt("TotalCoins")));
 		foreach (string s in new[] { "Goldenstar", "Silverstar", "Brownsstar" }) Assert.Equal(s == star, Shown(s));
 		Assert.Equal(0, EndingScene.counter);
