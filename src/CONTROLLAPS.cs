@@ -49,8 +49,7 @@ public class CONTROLLAPS : MonoBehaviour
 		// coins is read once here, so buying works on this cached value and writes it back to the
 		// pref.
 		coins=PlayerPrefs.GetInt ("TotalCoins");
-		string ss = " "+PlayerPrefs.GetInt ("TotalCoins");
-		cointext.text = ss;
+		cointext.text = " "+PlayerPrefs.GetInt ("TotalCoins");
 
 		if(PlayerPrefs.GetInt ("level2")==1){lock2.SetActive (false);}
 		if(PlayerPrefs.GetInt ("level3")==1){lock3.SetActive (false);}
@@ -203,8 +202,7 @@ public class CONTROLLAPS : MonoBehaviour
 						// together with the reduced total.
 						if(coins>=200 && PlayerPrefs.GetInt("level2")==0){
 							coins=coins-200;
-							string ss = " "+coins;
-							cointext.text = ss;
+							cointext.text = " "+coins;
 							lock2.SetActive (false);
 							buy.SetActive (false);
 							go.SetActive (true);
@@ -217,8 +215,7 @@ public class CONTROLLAPS : MonoBehaviour
 					case 3:
 						if(coins>=500 && PlayerPrefs.GetInt("level3")==0){
 							coins=coins-500;
-							string ss = " "+coins;
-							cointext.text = ss;
+							cointext.text = " "+coins;
 							lock3.SetActive (false);
 							buy.SetActive (false);
 							go.SetActive (true);

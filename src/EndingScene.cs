@@ -47,12 +47,9 @@ public class EndingScene : MonoBehaviour {
 			if(CheckPosition.position==1){reward=2000;Goldenstar.SetActive (true);}
 			else if(CheckPosition.position==2){reward=1000;Silverstar.SetActive (true);}
 			else if(CheckPosition.position==3){reward=500;Brownsstar.SetActive (true);}
-			string ssd = " "+CheckPosition.position;
-			RankText.text=ssd;
-			string ss = " "+laps;
-			LapText.text=ss;
-			string ssdf = " "+reward;
-			RewardText.text=ssdf;
+			RankText.text=" "+CheckPosition.position;
+			LapText.text=" "+laps;
+			RewardText.text=" "+reward;
 			coins=coins+reward;
 			PlayerPrefs.SetInt ("TotalCoins", coins) ;
 			break;

@@ -40,8 +40,7 @@ public class LevelCar : MonoBehaviour {
 		loading.SetActive (false);
 		Price1.SetActive (true);Price2.SetActive (false);Price3.SetActive (false);
 		coins=PlayerPrefs.GetInt ("TotalCoins");
-		string ss = " "+PlayerPrefs.GetInt ("TotalCoins");
-		cointext.text = ss;
+		cointext.text = " "+PlayerPrefs.GetInt ("TotalCoins");
 		lock2.SetActive (false);
 		lock3.SetActive (false);
 
@@ -55,8 +54,7 @@ public class LevelCar : MonoBehaviour {
 	void Update () {
 		// The coin label is refreshed from the pref every frame, so it also shows purchases saved
 		// elsewhere.
-		string ss = " "+PlayerPrefs.GetInt ("TotalCoins");
-		cointext.text = ss;
+		cointext.text = " "+PlayerPrefs.GetInt ("TotalCoins");
 
 
 		ray = scend.ScreenPointToRay(Input.mousePosition);
@@ -102,8 +100,7 @@ public class LevelCar : MonoBehaviour {
 						// saved together.
 						if(coins>=200 && PlayerPrefs.GetInt("car2")==0){
 							coins=coins-200;
-							string sc = " "+coins;
-							cointext.text = sc;
+							cointext.text = " "+coins;
 							lock2.SetActive (false);
 							buy.SetActive (false);
 							go.SetActive (true);
@@ -114,8 +111,7 @@ public class LevelCar : MonoBehaviour {
 					else if(carcheck==3){
 						if(coins>=200 && PlayerPrefs.GetInt("car3")==0){
 							coins=coins-200;
-							string sc = " "+coins;
-							cointext.text = sc;
+							cointext.text = " "+coins;
 							lock3.SetActive (false);
 							buy.SetActive (false);
 							go.SetActive (true);
