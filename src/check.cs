@@ -11,18 +11,18 @@ public class check : MonoBehaviour {
 	private float t=0;
 
 	void Start () {
-		CONTROLLAPS laps = FindObjectOfType(typeof(CONTROLLAPS)) as CONTROLLAPS;
+		CONTROLLAPS lapSelect = FindObjectOfType(typeof(CONTROLLAPS)) as CONTROLLAPS;
 		from = transform.position;
 		// Left: v2 to v1, v3 to v2, v1 to v3. Right: v1 to v2, v2 to v3, v3 to v1.
 		if(movecheck==1){
-			if(from==laps.v2){to=laps.v1;}
-			else if(from==laps.v3){to=laps.v2;}
-			else{to=laps.v3;}
+			if(from==lapSelect.v2){to=lapSelect.v1;}
+			else if(from==lapSelect.v3){to=lapSelect.v2;}
+			else{to=lapSelect.v3;}
 		}
 		else{
-			if(from==laps.v1){to=laps.v2;}
-			else if(from==laps.v2){to=laps.v3;}
-			else{to=laps.v1;}
+			if(from==lapSelect.v1){to=lapSelect.v2;}
+			else if(from==lapSelect.v2){to=lapSelect.v3;}
+			else{to=lapSelect.v1;}
 		}
 	}
 
