@@ -6,12 +6,12 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs of ../shared/JOBS.md, each through the scenes and commands of the start, from a clean
-/// engine, prefs and input, with the scripts' statics that a test reads set first.
+/// What each screen of the game does, played through the scenes and commands of the start, from
+/// a clean engine, prefs and input, with the scripts' statics that a test reads set first.
 /// </summary>
-public class JobTests
+public class GameTests
 {
-	public JobTests()
+	public GameTests()
 	{
 		Engine.Reset();
 		CONTROLLAPS.end = true;
